@@ -54,6 +54,8 @@ if(!PlayerPrefs.HasKey("flag_player_no")){
       PlayerPrefs.SetInt("flag_oplayer_no",2);
       PlayerPrefs.SetInt("sound",1);
     }
+    StartCoroutine(btn_animtions());
+    StartCoroutine(reset());
 }
 public void play_as_click(){
     if( PlayerPrefs.GetInt("sound")==1)
