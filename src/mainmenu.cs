@@ -35,11 +35,10 @@ public GameObject Loaing_window;
 public bool is_show_admobads=true;
 public GameObject Help_window;
 public void Start() {
-    bool yess=true;
     is_btn_press = false;
       // Marks the next Basket_Match load as the start of a new match rather than a second half.
       PlayerPrefs.SetInt("is_match_start",1);
-if(is_show_admobads==yess)
+if(is_show_admobads)
 {
 GameObject.Find("AdmobBannerPersistent").SendMessage("ShowBanner");
 }

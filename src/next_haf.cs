@@ -43,7 +43,6 @@ public void winner(){
 
 }
 public void manage_window(){
-bool yes=true;
     // Quick matches always offer only replay.
     if(PlayerPrefs.GetInt("is_Quickmatch")==1){
 	gameover_window.active=true;
@@ -52,7 +51,7 @@ bool yes=true;
   }
   else{
   
-	if(is_player_winer==yes){
+	if(is_player_winer){
      // Stages 0 to 2 advance on a win; a win at stage 3 ends the tournament after four matches and
      // clears the draw.
      if(PlayerPrefs.GetInt("tounament_status")<= 2){
