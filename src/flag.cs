@@ -24,7 +24,7 @@ public void  Start() {
     }
     
      // The stored team number must be a valid index into both name_ and Flag, or this throws.
-     text_gui.text = ""+name_[teamno];
+     text_gui.text = name_[teamno];
     guiTexture.texture = Flag[teamno];
 }
 

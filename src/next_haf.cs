@@ -17,8 +17,8 @@ public static bool is_player_winer = true;
 
 public void Start () {
 
-  flag_player.texture=flag_texture[PlayerPrefs.GetInt("flag_player_no")]as Texture;
-  flag_opponent.texture=flag_texture[PlayerPrefs.GetInt("flag_oplayer_no")]as Texture;
+  flag_player.texture=flag_texture[PlayerPrefs.GetInt("flag_player_no")];
+  flag_opponent.texture=flag_texture[PlayerPrefs.GetInt("flag_oplayer_no")];
 
 }
 
