@@ -206,9 +206,9 @@ is_btn_press=true;
 /// </summary>
 public IEnumerator btn_animtions(){
   if(btn==Status.Quick_Match || btn==Status.Tournament || btn==Status.Setting){
-     GameObject.Find("mainmenu/abtn_QuickPlay").gameObject.animation.Play("in_quickplay");
-     GameObject.Find("mainmenu/abtn_tournament").gameObject.animation.Play("in_tournament");
-     GameObject.Find("mainmenu/abtn_setting").gameObject.animation.Play("in_setting");
+     GameObject.Find("mainmenu/abtn_QuickPlay").animation.Play("in_quickplay");
+     GameObject.Find("mainmenu/abtn_tournament").animation.Play("in_tournament");
+     GameObject.Find("mainmenu/abtn_setting").animation.Play("in_setting");
 if(PlayerPrefs.GetInt("sound")==1){    
 yield return new WaitForSeconds(0.3f);
      as_swipe.Play();

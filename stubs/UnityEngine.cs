@@ -36,7 +36,6 @@ public class GameObject : Object {
         }
     }
     public bool activeInHierarchy { get { return isActive && (parent == null || parent.activeInHierarchy); } }
-    public GameObject gameObject { get { return this; } }
     public Animation animation { get { return GetComponent<Animation>(); } }
     string path { get { return parent == null ? name : parent.path + "/" + name; } }
 
